@@ -2,9 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Android.Content;
-using Android.Graphics;
 using Android.Views;
 
 namespace Android.App
