@@ -31,7 +31,8 @@ namespace Android
         static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
         internal static readonly Dictionary<string, string[]> Values = new Dictionary<string, string[]>();
         internal static string Folder => AppContext.BaseDirectory;
-        internal static string Package => (string)XDocument.Load(Path.Combine(Folder, "Properties", "AndroidManifest.xml")).Root.Attribute("package");
+        static string package;
+        internal static string Package => package ??= (string)XDocument.Load(Path.Combine(Folder, "Properties", "AndroidManifest.xml")).Root.Attribute("package");
 
         public static Activity Top { get { lock (Lock) return Stack.LastOrDefault(); } }
         public static Dialog Dialog { get { lock (Lock) return Dialogs.LastOrDefault(); } }
