@@ -53,8 +53,9 @@ namespace Android
                 foreach (Type kind in activity.Assembly.GetTypes().First(t => t.Name == "Resource").GetNestedTypes())
                     foreach (FieldInfo field in kind.GetFields())
                     {
-                        names[(int)field.GetValue(null)] = kind.Name.ToLowerInvariant() + "/" + field.Name;
-                        ids[(kind.Name + "/" + field.Name).ToLowerInvariant()] = (int)field.GetValue(null);
+                        int value = (int)field.GetValue(null);
+                        names[value] = kind.Name.ToLowerInvariant() + "/" + field.Name;
+                        ids[(kind.Name + "/" + field.Name).ToLowerInvariant()] = value;
                     }
                 foreach (string file in Directory.GetFiles(Path.Combine(Folder, "Resources", "values"), "*.xml"))
                     foreach (XElement e in XDocument.Load(file).Root.Elements())
@@ -100,7 +101,8 @@ namespace Android
         {
             lock (Lock)
             {
-                View view = Dialog?.View?.FindViewById<View>(Id("id/" + id)) ?? Top.FindViewById<View>(Id("id/" + id));
+                int viewId = Id("id/" + id);
+                View view = Dialog?.View?.FindViewById<View>(viewId) ?? Top.FindViewById<View>(viewId);
                 if (view == null) throw new ArgumentException("no view " + id + " on screen");
                 view.PerformClick();
             }
