@@ -23,6 +23,7 @@ namespace Droga_Krzyzowa
     public class activity_startScreen : AppCompatActivity
     {
         static readonly string TAG = "X:" + typeof(activity_startScreen).Name;
+        Task startupWork;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -33,9 +34,10 @@ namespace Droga_Krzyzowa
         protected override void OnResume()
         {
             base.OnResume();
+            if (startupWork != null) return;
             // The delay runs off the UI thread, so the splash theme stays on screen while it
             // waits.
-            Task startupWork = new Task(() =>
+            startupWork = new Task(() =>
             {
                 SimulateStartup();
             });

@@ -132,6 +132,16 @@ namespace Android
             }
         }
 
+        /// <summary>Turns the screen off and on: the top activity pauses, then resumes.</summary>
+        public static void ScreenOffAndOn()
+        {
+            lock (Lock)
+            {
+                Top?.Pause();
+                Top?.Resume();
+            }
+        }
+
         internal static int Id(string reference)
         {
             return ids[reference.TrimStart('@', '+').ToLowerInvariant()];

@@ -1,5 +1,5 @@
 // The host's part of the stand-in: starts the app's MainLauncher activity on Android.Device, then
-// reads commands (tap ID, ok, back, wait SECONDS) and prints the screen after each.
+// reads commands (tap ID, ok, back, screen, wait SECONDS) and prints the screen after each.
 using System;
 using System.Reflection;
 using System.Threading;
@@ -24,8 +24,9 @@ while (Device.Top != null && (line = Console.ReadLine()) != null)
             case "tap": Device.Tap(command[1]); break;
             case "ok": Device.Ok(); break;
             case "back": Device.Back(); break;
+            case "screen": Device.ScreenOffAndOn(); break;
             case "wait": Thread.Sleep(TimeSpan.FromSeconds(double.Parse(command[1], System.Globalization.CultureInfo.InvariantCulture))); break;
-            default: Console.WriteLine("commands: tap ID, ok, back, wait SECONDS"); continue;
+            default: Console.WriteLine("commands: tap ID, ok, back, screen, wait SECONDS"); continue;
         }
     }
     catch (Exception e) when (e is ArgumentException || e is System.Collections.Generic.KeyNotFoundException || e is InvalidOperationException || e is IndexOutOfRangeException || e is FormatException)
