@@ -76,13 +76,13 @@ namespace Droga_Krzyzowa
 
             if(isTablet == true)
             {
-                button_center.SetTextSize(ComplexUnitType.Sp, (float)26);
-                textView1.SetTextSize(ComplexUnitType.Sp, (float)22);
+                button_center.SetTextSize(ComplexUnitType.Sp, 26);
+                textView1.SetTextSize(ComplexUnitType.Sp, 22);
             }
             else
             {
-                button_center.SetTextSize(ComplexUnitType.Sp, (float)16);
-                textView1.SetTextSize(ComplexUnitType.Sp, (float)14);
+                button_center.SetTextSize(ComplexUnitType.Sp, 16);
+                textView1.SetTextSize(ComplexUnitType.Sp, 14);
             }
 
         }
